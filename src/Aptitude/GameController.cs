@@ -1,0 +1,8 @@
+namespace Aptitude {
+	public class GameController {
+
+		public static readonly GameController Instance = new GameController();
+
+		public string[] assginedGames = new string[0];
+	}
+}

@@ -1,0 +1,3 @@
+namespace GameUtil {
+	public enum GameDeviceType { NORMAL, PRINT }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UpdateDialog : MonoBehaviour {
+
+	public void Upgrade() {
+		Application.OpenURL("https://games.example/download");
+	}
+}

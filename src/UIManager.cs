@@ -16,8 +16,7 @@ public class UIManager : MonoBehaviour {
 
 	public GameUtil.GameDeviceType deviceType;
 	public bool printerGame;
-	public int gameTimerIndex;
-	public int tutorialPlayed;
+	public int gameTimerIndex, tutorialPlayed;
 	public GameType gameType;
 
 	void Awake() {

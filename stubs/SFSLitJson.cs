@@ -1,4 +1,4 @@
-// Stand-in for SFSLitJson, the LitJson bundled with the SmartFoxServer client: hands on to the LitJson package.
+// Stand-in for SFSLitJson, the SmartFox client's LitJson: hands on to the LitJson package.
 namespace SFSLitJson {
 	public static class JsonMapper {
 		public static T ToObject<T>(string json) => LitJson.JsonMapper.ToObject<T>(json);

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 
 public static class Scenes {
-	// Named as in Loader.LoadAllGameAssets.
 	static string[][] tabGames = [["GameS2W", "Game90", "GameDC"], ["GameJJ_PS", "GameJJ_16C"], ["GameR"], ["GameAB"], []];
 
 	static T Add<T>(string name, Component parent = null, bool active = true) where T : Component, new() {
@@ -88,7 +87,6 @@ public static class Scenes {
 		return ui;
 	}
 
-	// One input line (see README), then a second.
 	public static void Enter(string line) {
 		string[] words = line.Split(' ', 2);
 		string rest = words.Length > 1 ? words[1] : "";

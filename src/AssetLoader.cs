@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-// Keeps each game bundle read from the bundle server under its asset name.
 public class AssetLoader : MonoBehaviour {
 
 	public static AssetLoader Instance;

@@ -101,11 +101,13 @@ public class Loader : MonoBehaviour {
 		WWW www = new WWW(versionUrl);
 		while (!www.isDone) yield return null;
 		// when get successful response
-		if (www.isDone) {
+		if (string.IsNullOrEmpty(www.error) && www.text != "") {
 			data = jsonData(www);
 
 		} else {
 			Debug.Log("Error Connecting to server");
+			UpdateProgressText("Error Connecting to server");
+			yield break;
 		}
 
 		VersionObject json = JsonMapper.ToObject<VersionObject>(data);

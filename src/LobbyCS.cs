@@ -98,6 +98,7 @@ public class LobbyCS : MonoBehaviour {
 				for (int j = 0; j < tab.GetComponent<GameTab>().gameButtons.Length; j++) {
 					// Removing the handler on hidden tabs and adding it on the shown one limits
 					// clicks to the visible tab.
+					tab.GetComponent<GameTab>().gameButtons[j].GetComponent<ImageHover>().onClick -= OnClickGame;
 					tab.GetComponent<GameTab>().gameButtons[j].GetComponent<ImageHover>().onClick += OnClickGame;
 					if (tab.GetComponent<GameTab>().gameButtons[j].gameObject.activeSelf) {
 						LeanTween.scale(tab.GetComponent<GameTab>().gameButtons[j].GetComponent<RectTransform>(), new Vector3(1, 1, 1), 0.3f).setDelay(j / (activeGameButtons * 2.0f)).setEaseInOutBack();
@@ -194,7 +195,8 @@ public class LobbyCS : MonoBehaviour {
                     break;
             }
         }
-        catch(System.Exception) {
+        catch(System.Exception e) {
+            Debug.Log(e);
         }
     }
 }

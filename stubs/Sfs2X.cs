@@ -1,5 +1,4 @@
-// Stand-in for the SmartFoxServer client API, and GameServer for the game server: it takes any login, has no rooms
-// and prints each request.
+// Stand-in for the SmartFoxServer client API and the game server (GameServer): any login, no rooms.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,7 +86,6 @@ namespace Sfs2X {
 			}
 		}
 
-		// Sends an extension response of the server's own to the client.
 		public static void Respond(string cmd, SFSObject parameters = null) {
 			client.Dispatch(SFSEvent.EXTENSION_RESPONSE, new() { ["cmd"] = cmd, ["params"] = parameters ?? new() });
 		}

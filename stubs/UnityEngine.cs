@@ -83,10 +83,12 @@ namespace UnityEngine {
 		public WWW(string url) {
 			string server = Environment.GetEnvironmentVariable("WWW_BASE");
 			Uri uri = new(server == null ? url : server + new Uri(url).PathAndQuery);
-			task = uri.IsFile ? Task.FromResult(File.ReadAllText(uri.LocalPath)) : new HttpClient().GetStringAsync(uri);
+			task = uri.IsFile ? Read(uri.LocalPath) : new HttpClient().GetStringAsync(uri);
 		}
 		public bool isDone => Time.frameCount > frame && task.IsCompleted;
-		public string text => task.Result;
+		public string text => task.IsCompletedSuccessfully ? task.Result : "";
+		public string error => task.Exception?.InnerException.Message;
+		static async Task<string> Read(string path) => File.ReadAllText(path);
 	}
 
 	public class Component : Object {

@@ -17,8 +17,8 @@ public class GameTests {
 	}
 
 	// The loader scene with the web server of stubs/server, whose version is 1.0.
-	static Loader Start(string version) {
-		Environment.SetEnvironmentVariable("WWW_BASE", "file://" + Path.GetFullPath(AppContext.BaseDirectory + "../../../../stubs/server"));
+	static Loader Start(string version, string server = "stubs/server") {
+		Environment.SetEnvironmentVariable("WWW_BASE", "file://" + Path.GetFullPath(AppContext.BaseDirectory + "../../../../" + server));
 		Application.version = version;
 		return Scenes.BuildLoader();
 	}
@@ -53,7 +53,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void SameVersionLoadsTheWheelSceneAndOtherShowsTheUpdateDialog() {
+	public void SameVersionLoadsTheWheelSceneOtherShowsTheUpdateDialogAndNoneAnError() {
 		Loader loader = Start("1.0");
 		Engine.Run(3);
 		Assert.False(loader.initialLoaderBg.activeSelf);
@@ -65,6 +65,10 @@ public class GameTests {
 		Assert.True(loader.updatePanel.gameObject.activeSelf);
 		Assert.Contains("open https://games.example/download", Screen);
 		Assert.Null(GameObject.Find("Login"));
+		Engine.Reset();
+		loader = Start("1.0", "none");
+		Engine.Run(3);
+		Assert.Equal("Error Connecting to server", loader.progressText.text);
 	}
 
 	[Fact]
@@ -126,10 +130,11 @@ public class GameTests {
 		UIManager ui = LoggedIn("GameS2W,Game90");
 		ui.printerGame = true;
 		ui.gameTimerIndex = 5;
+		Scenes.Enter("click TabButton0");
 		Scenes.Enter("click GameS2W");
 		Assert.DoesNotContain("join_room", Screen);
 		Scenes.Enter("click Game90");
-		Assert.Contains("server: join_room game=Game90, print=True, timerIndex=5", Screen);
+		Assert.Single(Screen.Split('\n'), "server: join_room game=Game90, print=True, timerIndex=5");
 		Assert.Equal("You are not authorized to join this room...", Alert);
 		Lobby.normalGame = true;
 		Scenes.Enter("click Game90");

@@ -48,7 +48,7 @@ public class LobbyCS : MonoBehaviour {
 		if (gameButtons.Length > 0) {
 			// disable all
 			foreach (GameObject button in gameButtons) {
-				button.gameObject.SetActive(false);
+				button.SetActive(false);
 			}
 			// enable on
 			foreach(string gameName in Aptitude.GameController.Instance.assginedGames) {
@@ -98,8 +98,8 @@ public class LobbyCS : MonoBehaviour {
 				for (int j = 0; j < tab.GetComponent<GameTab>().gameButtons.Length; j++) {
 					// Removing the handler on hidden tabs and adding it on the shown one limits
 					// clicks to the visible tab.
-					tab.GetComponent<GameTab>().gameButtons[j].GetComponent<ImageHover>().onClick -= OnClickGame;
-					tab.GetComponent<GameTab>().gameButtons[j].GetComponent<ImageHover>().onClick += OnClickGame;
+					tab.GetComponent<GameTab>().gameButtons[j].onClick -= OnClickGame;
+					tab.GetComponent<GameTab>().gameButtons[j].onClick += OnClickGame;
 					if (tab.GetComponent<GameTab>().gameButtons[j].gameObject.activeSelf) {
 						LeanTween.scale(tab.GetComponent<GameTab>().gameButtons[j].GetComponent<RectTransform>(), new Vector3(1, 1, 1), 0.3f).setDelay(j / (activeGameButtons * 2.0f)).setEaseInOutBack();
 					}
@@ -107,7 +107,7 @@ public class LobbyCS : MonoBehaviour {
             }
 			else {
 				for (int j = 0; j < tab.GetComponent<GameTab>().gameButtons.Length; j++) {
-					tab.GetComponent<GameTab>().gameButtons[j].GetComponent<ImageHover>().onClick -= OnClickGame;
+					tab.GetComponent<GameTab>().gameButtons[j].onClick -= OnClickGame;
 				}
 				tab.SetActive(false);
             }
@@ -123,7 +123,7 @@ public class LobbyCS : MonoBehaviour {
 
         // normalGame overrides the printer setting and also fixes the timer index at 2.
         UIManager.Instance.deviceType = normalGame ? GameUtil.GameDeviceType.NORMAL : (UIManager.Instance.printerGame ? GameUtil.GameDeviceType.PRINT : GameUtil.GameDeviceType.NORMAL);
-		Aptitude.SFSConnect.Instance.JoinRoom(gameName, (UIManager.Instance.deviceType == GameUtil.GameDeviceType.PRINT) ? true : false, normalGame ? 2 : UIManager.Instance.gameTimerIndex);
+		Aptitude.SFSConnect.Instance.JoinRoom(gameName, UIManager.Instance.deviceType == GameUtil.GameDeviceType.PRINT, normalGame ? 2 : UIManager.Instance.gameTimerIndex);
     }
 
 	public void OnLobbyJoined()
@@ -142,7 +142,7 @@ public class LobbyCS : MonoBehaviour {
         mgr.login.EnableBtnHolderBg(false);
         mgr.lobbyTab.GetComponent<Button>().interactable = true;
 
-        mgr.header.GetComponent<Header>().ToggleLoobyFontOpacity(false);
+        mgr.header.ToggleLoobyFontOpacity(false);
 
 		UIManager.Instance.header.SwitchToLobby();
         UIManager.Instance.gameType = UIManager.GameType.NO_GAME;

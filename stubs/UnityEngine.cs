@@ -111,7 +111,6 @@ namespace UnityEngine {
 		internal static List<GameObject> scene = new();
 		internal List<Component> components = new();
 		public Transform transform;
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

@@ -5,7 +5,7 @@ public class Header : MonoBehaviour {
 
 	public Text lobbyLabel;
 
-	public void ToggleLoobyFontOpacity(bool fade) {
+	public void ToggleLobbyFontOpacity(bool fade) {
 		lobbyLabel.color = new Color(1, 1, 1, fade ? 0.5f : 1);
 	}
 

@@ -51,7 +51,7 @@ public class LobbyCS : MonoBehaviour {
 				button.SetActive(false);
 			}
 			// enable on
-			foreach(string gameName in Aptitude.GameController.Instance.assginedGames) {
+			foreach(string gameName in Aptitude.GameController.Instance.assignedGames) {
 				for(int i = 0; i < gameButtons.Length; i++) {
 		            if(gameButtons[i].name == gameName) {
 		                gameButtons[i].SetActive(true);
@@ -142,7 +142,7 @@ public class LobbyCS : MonoBehaviour {
         mgr.login.EnableBtnHolderBg(false);
         mgr.lobbyTab.GetComponent<Button>().interactable = true;
 
-        mgr.header.ToggleLoobyFontOpacity(false);
+        mgr.header.ToggleLobbyFontOpacity(false);
 
 		UIManager.Instance.header.SwitchToLobby();
         UIManager.Instance.gameType = UIManager.GameType.NO_GAME;

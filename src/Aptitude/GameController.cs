@@ -3,6 +3,6 @@ namespace Aptitude {
 
 		public static readonly GameController Instance = new GameController();
 
-		public string[] assginedGames = new string[0];
+		public string[] assignedGames = new string[0];
 	}
 }

@@ -43,7 +43,7 @@ namespace Aptitude {
 		}
 
 		void OnLogin(BaseEvent evt) {
-			GameController.Instance.assginedGames = ((ISFSObject)evt.Params["data"]).GetUtfStringArray("games");
+			GameController.Instance.assignedGames = ((ISFSObject)evt.Params["data"]).GetUtfStringArray("games");
 			UIManager.Instance.login.StopLoaderAnim();
 			UIManager.Instance.lobby.GetComponent<LobbyCS>().OnLobbyJoined();
 		}

@@ -84,9 +84,9 @@ public class Loader : MonoBehaviour {
 	/// Returns "not loaded" for a request that has not finished; that text is not JSON, so parsing
 	/// it afterwards would throw.
 	/// </summary>
-	private string jsonData(WWW url) {
-		if (url.isDone) {
-			return url.text;
+	private string jsonData(WWW www) {
+		if (www.isDone) {
+			return www.text;
 		}
 		return "not loaded";
 	}
